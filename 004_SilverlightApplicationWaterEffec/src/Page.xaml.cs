@@ -11,6 +11,8 @@ namespace SilverlightApplicationWaterEffect
         {
             // Loads Page.xaml and binds LayoutRoot; must run before the canvas is used.
             InitializeComponent();
+
+            LayoutRoot.Children.Add(new WaterEffect());
         }
     }
 }
