@@ -22,9 +22,11 @@ namespace System.Windows
 
         internal Alarm(Action fire) { Fire = fire; Plugin.Alarms.Add(this); }
 
-        internal void Arm(TimeSpan after)
+        internal void Arm(TimeSpan after) { At(Plugin.Now + after); }
+
+        internal void At(TimeSpan due)
         {
-            Due = Plugin.Now + after;
+            Due = due;
             Order = sequence++;
         }
     }
@@ -43,7 +45,7 @@ namespace System.Windows
         void Schedule()
         {
             int rate = Application.Current == null ? 60 : Application.Current.Host.Settings.MaxFrameRate;
-            Alarm.Due = start + TimeSpan.FromTicks((frames + 1) * TimeSpan.TicksPerSecond / rate);
+            Alarm.At(start + TimeSpan.FromTicks((frames + 1) * TimeSpan.TicksPerSecond / rate));
         }
     }
 
