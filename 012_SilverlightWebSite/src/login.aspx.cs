@@ -31,8 +31,14 @@ public partial class login : System.Web.UI.Page
 	}
 	protected void buttonOK_Click(object sender, EventArgs e)
 	{
+		IsLogged(UserName.Text, Password.Text, "0");
 	}
 	private void IsLogged(string userName, string password, string studentType)
 	{
+		string studentId = StudentAccount.SignIn(Server.MapPath("~/App_Data/students.txt"), userName, password, studentType);
+		if (studentId == null) return;
+		Session["StudentId"] = studentId;
+		Session["StudentType"] = studentType;
+		Response.Redirect("myaccount.aspx");
 	}
 }
