@@ -20,7 +20,15 @@ static class Program
         int i = 1;
         string initParams = "";
         if (args.Length > 2 && args[1] == "--initparams") { initParams = args[2]; i = 3; }
-        var host = PluginHost.Start(Assembly.LoadFrom(Path.GetFullPath(dll)), folder, initParams, Console.Out);
+        PluginHost host;
+        try
+        {
+            host = PluginHost.Start(Assembly.LoadFrom(Path.GetFullPath(dll)), folder, initParams, Console.Out);
+        }
+        catch (Exception e) when (e is ReflectionTypeLoadException || e is InvalidOperationException)
+        {
+            return Fail("no Silverlight App in " + dll);
+        }
         try
         {
             for (; i < args.Length && !host.Stopped; i++)
