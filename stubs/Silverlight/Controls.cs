@@ -24,19 +24,6 @@ namespace System.Windows.Controls
             this[index].Parent = null;
             base.RemoveItem(index);
         }
-
-        protected override void SetItem(int index, UIElement item)
-        {
-            owner.Adopt(item);
-            this[index].Parent = null;
-            base.SetItem(index, item);
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var item in this) item.Parent = null;
-            base.ClearItems();
-        }
     }
 
     public class Panel : FrameworkElement
@@ -51,8 +38,6 @@ namespace System.Windows.Controls
     {
         public static readonly DependencyProperty LeftProperty = new DependencyProperty("Canvas.Left", 0.0);
         public static readonly DependencyProperty TopProperty = new DependencyProperty("Canvas.Top", 0.0);
-        public static void SetLeft(UIElement element, double length) { element.SetValue(LeftProperty, length); }
-        public static void SetTop(UIElement element, double length) { element.SetValue(TopProperty, length); }
     }
 
     public class StackPanel : Panel
@@ -91,11 +76,7 @@ namespace System.Windows.Controls
         internal override IEnumerable<UIElement> VisualChildren { get { if (child != null) yield return child; } }
     }
 
-    public class Control : FrameworkElement
-    {
-        public Brush Foreground { get => Get<Brush>(null); set => Set(value); }
-        public double FontSize { get => Get(11.0); set => Set(value); }
-    }
+    public class Control : FrameworkElement { }
 
     public class UserControl : Control
     {

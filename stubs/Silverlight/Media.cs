@@ -170,7 +170,6 @@ namespace System.Windows.Threading
         public TimeSpan Interval { get; set; }
         public event EventHandler Tick;
         public DispatcherTimer() { alarm = new Alarm(() => { alarm.Arm(Interval); Tick?.Invoke(this, EventArgs.Empty); }); }
-        public bool IsEnabled { get { return alarm.Due != null; } }
         public void Start() { alarm.Arm(Interval); }
         public void Stop() { alarm.Due = null; }
     }

@@ -44,8 +44,7 @@ namespace System.Windows
 
         void Schedule()
         {
-            int rate = Application.Current == null ? 60 : Application.Current.Host.Settings.MaxFrameRate;
-            Alarm.At(start + TimeSpan.FromTicks((frames + 1) * TimeSpan.TicksPerSecond / rate));
+            Alarm.At(start + TimeSpan.FromTicks((frames + 1) * TimeSpan.TicksPerSecond / Application.Current.Host.Settings.MaxFrameRate));
         }
     }
 

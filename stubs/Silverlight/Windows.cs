@@ -207,7 +207,6 @@ namespace System.Windows
         public static void LoadComponent(object component, Uri resourceLocator) { XamlLoader.Load(component, resourceLocator); }
 
         internal void OnStartup(StartupEventArgs e) { Startup?.Invoke(this, e); }
-        internal void OnExit() { Exit?.Invoke(this, EventArgs.Empty); }
         internal void OnUnhandledException(ApplicationUnhandledExceptionEventArgs e) { UnhandledException?.Invoke(this, e); }
     }
 

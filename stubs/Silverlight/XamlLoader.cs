@@ -81,23 +81,15 @@ namespace System.Windows
 
         static object Convert(string text, Type type)
         {
-            if (type == typeof(double)) return text == "Auto" ? double.NaN : double.Parse(text, CultureInfo.InvariantCulture);
+            if (type == typeof(double)) return double.Parse(text, CultureInfo.InvariantCulture);
             if (type == typeof(int)) return int.Parse(text, CultureInfo.InvariantCulture);
             if (type == typeof(bool)) return bool.Parse(text);
             if (type.IsEnum) return Enum.Parse(type, text, true);
             if (type == typeof(Brush)) return new SolidColorBrush((Color)typeof(Colors).GetProperty(text).GetValue(null));
             if (type == typeof(FontWeight)) return typeof(FontWeights).GetProperty(text).GetValue(null);
-            if (type == typeof(Thickness))
-            {
-                var n = text.Split(',').Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-                return n.Length == 1 ? new Thickness(n[0]) : new Thickness(n[0], n[1], n[2], n[3]);
-            }
+            if (type == typeof(Thickness)) return new Thickness(double.Parse(text, CultureInfo.InvariantCulture));
             if (type == typeof(GridLength))
-            {
-                if (text == "Auto") return GridLength.Auto;
-                if (text.EndsWith("*")) return new GridLength(text == "*" ? 1 : double.Parse(text.TrimEnd('*'), CultureInfo.InvariantCulture), GridUnitType.Star);
-                return new GridLength(double.Parse(text, CultureInfo.InvariantCulture));
-            }
+                return text == "Auto" ? GridLength.Auto : text == "*" ? new GridLength(1, GridUnitType.Star) : new GridLength(double.Parse(text, CultureInfo.InvariantCulture));
             return text;
         }
     }
