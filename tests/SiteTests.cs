@@ -24,6 +24,7 @@ public sealed class SiteServer : IDisposable
             try { if (visitor.Get("/login.aspx").Status == HttpStatusCode.OK) return; }
             catch (HttpRequestException) { }
         }
+        Dispose();
         throw new TimeoutException("the site did not answer on port " + Port);
     }
 
