@@ -72,7 +72,7 @@ namespace System.Windows.Controls
         UIElement child;
         public Brush BorderBrush { get => Get<Brush>(null); set => Set(value); }
         public Thickness BorderThickness { get => Get(new Thickness()); set => Set(value); }
-        public UIElement Child { get => child; set { Adopt(value); if (child != null) child.Parent = null; child = value; } }
+        public UIElement Child { get => child; set { Replace(child, value); child = value; } }
         internal override IEnumerable<UIElement> VisualChildren { get { if (child != null) yield return child; } }
     }
 
@@ -81,7 +81,7 @@ namespace System.Windows.Controls
     public class UserControl : Control
     {
         UIElement content;
-        public UIElement Content { get => content; set { Adopt(value); if (content != null) content.Parent = null; content = value; } }
+        public UIElement Content { get => content; set { Replace(content, value); content = value; } }
         internal override IEnumerable<UIElement> VisualChildren { get { if (content != null) yield return content; } }
     }
 
@@ -93,8 +93,7 @@ namespace System.Windows.Controls
             get => Get<object>(null);
             set
             {
-                Adopt(value as UIElement);
-                if (Content is UIElement old) old.Parent = null;
+                Replace(Content as UIElement, value as UIElement);
                 Set(value);
             }
         }

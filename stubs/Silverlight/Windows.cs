@@ -82,6 +82,13 @@ namespace System.Windows
             if (child.Parent != null) throw new InvalidOperationException("Element is already the child of another element.");
             child.Parent = this;
         }
+
+        /// <summary>Makes value this element's single child in place of old.</summary>
+        internal void Replace(UIElement old, UIElement value)
+        {
+            Adopt(value);
+            if (old != null) old.Parent = null;
+        }
     }
 
     public class FrameworkElement : UIElement
@@ -108,14 +115,14 @@ namespace System.Windows
         public double X { get; set; }
         public double Y { get; set; }
         public Point(double x, double y) { X = x; Y = y; }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "{0:0.###},{1:0.###}", X, Y); }
+        public override string ToString() { return Plugin.Format("{0:0.###},{1:0.###}", X, Y); }
     }
 
     public struct Rect
     {
         public double X, Y, Width, Height;
         public Rect(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "{0:0.###},{1:0.###},{2:0.###},{3:0.###}", X, Y, Width, Height); }
+        public override string ToString() { return Plugin.Format("{0:0.###},{1:0.###},{2:0.###},{3:0.###}", X, Y, Width, Height); }
     }
 
     public struct Thickness
@@ -123,7 +130,7 @@ namespace System.Windows
         public double Left, Top, Right, Bottom;
         public Thickness(double uniform) : this(uniform, uniform, uniform, uniform) { }
         public Thickness(double left, double top, double right, double bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", Left, Top, Right, Bottom); }
+        public override string ToString() { return Plugin.Format("{0},{1},{2},{3}", Left, Top, Right, Bottom); }
     }
 
     public struct GridLength
