@@ -67,17 +67,19 @@ public class PlayerTests
     {
         var (host, _, player) = Start001();
 
+        Assert.Equal((50.0, 0.5), (Value(host, "sliderVolume"), player.Volume));
         host.Click("ButtonIncrement");
-        Assert.Equal((50.1, 50.1), (Value(host, "sliderVolume"), player.Volume));
+        Assert.Equal(50.1, Value(host, "sliderVolume"));
+        Assert.Equal(0.501, player.Volume, 9);
         host.Click("ButtonDecrement");
         host.Click("ButtonDecrement");
-        Assert.Equal(49.9, player.Volume, 9);
+        Assert.Equal(0.499, player.Volume, 9);
         host.Click("ButtonSpeaker");
         Assert.Equal(("Off", true), (Content(host, "ButtonSpeaker"), player.IsMuted));
         player.Volume = 0;
         host.Click("ButtonSpeaker");
         Assert.Equal(("On", false), (Content(host, "ButtonSpeaker"), player.IsMuted));
-        Assert.Equal(49.9, player.Volume, 9);
+        Assert.Equal(0.499, player.Volume, 9);
     }
 
     [Fact]
@@ -144,7 +146,7 @@ public class PlayerTests
         var (host, _) = Part.Start(typeof(PrisaZo.App), "008_PrisaZo", string.Format(Site, "Masks.wmv", "Video"));
         var player = host.Find<MediaElement>("ItemPlayer");
 
-        Assert.Equal((50.0, 50.0, "00:00:06"), (Value(host, "sliderVolume"), player.Volume, Text(host, "FullTime")));
+        Assert.Equal((50.0, 0.5, "00:00:06"), (Value(host, "sliderVolume"), player.Volume, Text(host, "FullTime")));
         host.Wait(1);
         host.Slide("sliderPosition", 0.5);
         host.Click("ButtonPlay");
@@ -156,7 +158,8 @@ public class PlayerTests
         host.Click("ButtonSpeaker");
         host.Click("ButtonSpeaker");
         host.Click("ButtonFullScreen");
-        Assert.Equal((50.1, false, true), (player.Volume, player.IsMuted, host.App.Host.Content.IsFullScreen));
+        Assert.Equal((false, true), (player.IsMuted, host.App.Host.Content.IsFullScreen));
+        Assert.Equal(0.501, player.Volume, 9);
         host.Wait(3.5);
         Assert.Equal((MediaElementState.Stopped, 0.0), (player.CurrentState, Value(host, "sliderPosition")));
     }
@@ -184,13 +187,15 @@ public class PlayerTests
     }
 
     [Fact]
-    public void PrisaZoReportsAMissingClipAndPlayingItReachesTheErrorReport()
+    public void PrisaZoReportsAMissingClipAndItsControlsLeaveItUnopened()
     {
         var (host, output) = Part.Start(typeof(PrisaZo.App), "008_PrisaZo", string.Format(Site, "Missing.wmv", "Video"));
+        var player = host.Find<MediaElement>("ItemPlayer");
 
-        Assert.Equal("MediaError AG_E_NETWORK_ERROR Missing.wmv\n", output.ToString());
         host.Click("ButtonPlay");
-        Assert.False(host.Stopped);
-        Assert.StartsWith("page script: throw new Error(\"Unhandled Error in Silverlight 2 Application ", output.ToString().Split('\n')[1]);
+        host.Slide("sliderPosition", 0.5);
+        host.Click("ButtonNext");
+        Assert.Equal("MediaError AG_E_NETWORK_ERROR Missing.wmv\n", output.ToString());
+        Assert.Equal((MediaElementState.Closed, TimeSpan.Zero), (player.CurrentState, player.Position));
     }
 }

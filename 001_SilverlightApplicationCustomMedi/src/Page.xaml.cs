@@ -21,11 +21,11 @@ namespace SilverlightApplicationCustomMediaPlayer
             // A minimum of 1 means the slider cannot reach silence; muting goes through the
             // speaker button.
             sliderVolume.Minimum = 1;
-            ItemPlayer.Volume = 50;
+            ItemPlayer.Volume = 0.5;
             dispatcherTimer = new DispatcherTimer();
             dispatcherTimer.Interval = TimeSpan.FromMilliseconds(50);
             dispatcherTimer.Tick += new EventHandler(DispatcherTimer_Tick);
-            sliderVolume.Value = ItemPlayer.Volume;
+            sliderVolume.Value = ItemPlayer.Volume * 100;
             Title.Text = "Welcome to media-portal.example";
             String uri = @"WindowsMedia.wmv";
             ItemPlayer.Source = new Uri(uri, UriKind.Relative);
@@ -58,7 +58,7 @@ namespace SilverlightApplicationCustomMediaPlayer
                 this.ButtonPlay.Content = ">";
                 // Leaving Playing exactly at the end rewinds the slider and stops the player, so
                 // the next press of play starts from the beginning.
-                if (ItemPlayer.Position == ItemPlayer.NaturalDuration.TimeSpan)
+                if (ItemPlayer.NaturalDuration.HasTimeSpan && ItemPlayer.Position == ItemPlayer.NaturalDuration.TimeSpan)
                 {
                     sliderPosition.Value = 0;
                     ItemPlayer.Stop();
@@ -88,7 +88,7 @@ namespace SilverlightApplicationCustomMediaPlayer
 
         private void SliderVolume_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ItemPlayer.Volume = e.NewValue;
+            ItemPlayer.Volume = e.NewValue / 100;
         }
 
         private void SliderPosition_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -101,7 +101,8 @@ namespace SilverlightApplicationCustomMediaPlayer
             IsSliderLocked = false;
             // Seeking happens only on release, scaling the 0 to 1 slider fraction back to seconds,
             // e.g. 0.5 of 200 s seeks to 100 s.
-            ItemPlayer.Position = TimeSpan.FromSeconds(sliderPosition.Value * ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
+            if (ItemPlayer.NaturalDuration.HasTimeSpan)
+                ItemPlayer.Position = TimeSpan.FromSeconds(sliderPosition.Value * ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
         }
 
         private void ButtonPlay_Click(object sender, RoutedEventArgs e)
@@ -118,7 +119,8 @@ namespace SilverlightApplicationCustomMediaPlayer
                 ButtonPlay.Content = "||";
                 // Play resumes from the slider position, so a position dragged while paused takes
                 // effect here.
-                ItemPlayer.Position = TimeSpan.FromSeconds(sliderPosition.Value * ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
+                if (ItemPlayer.NaturalDuration.HasTimeSpan)
+                    ItemPlayer.Position = TimeSpan.FromSeconds(sliderPosition.Value * ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
                 ItemPlayer.Play();
             }
         }
@@ -156,7 +158,7 @@ namespace SilverlightApplicationCustomMediaPlayer
                 hour = Math.Floor(minute / 60);
                 minute = minute % 60;
             }
-            FullTime.Text = String.Format("{0:00}:{1:00}:{2:00}", hour, minute, second);
+            FullTime.Text = String.Format("{0:00}:{1:00}:{2:00}", hour, minute, Math.Floor(second));
         }
 
         private void ButtonNext_Click(object sender, RoutedEventArgs e)

@@ -70,9 +70,9 @@ namespace PrisaZo
             this.sliderVolume.Minimum = 1;
 
 
-            // MediaElement volume runs 0 to 1, so 50 exceeds that range; the volume slider handler
-            // later writes its 1 to 100 value straight into Volume as well.
-            ItemPlayer.Volume = 50;
+            // MediaElement volume runs 0 to 1, so the slider's 50 is 0.5; the volume slider handler
+            // later scales its 1 to 100 value the same way.
+            ItemPlayer.Volume = 0.5;
             //Timer is used to update Time Display
             dispatcherTimer = new DispatcherTimer();
             // 50 ms gives about 20 refreshes a second of the time text and seek bar.
@@ -111,7 +111,7 @@ namespace PrisaZo
             this.sliderVolume.Minimum = 1;
 
 
-            ItemPlayer.Volume = 50;
+            ItemPlayer.Volume = 0.5;
             //Timer is used to update Time Display
             dispatcherTimer = new DispatcherTimer();
             dispatcherTimer.Interval = TimeSpan.FromMilliseconds(50);
@@ -205,7 +205,7 @@ namespace PrisaZo
 
                 // Reaching the end leaves the state not Playing with Position equal to the
                 // duration; resetting here makes the next Play start at zero.
-                if (ItemPlayer.Position == ItemPlayer.NaturalDuration.TimeSpan)
+                if (ItemPlayer.NaturalDuration.HasTimeSpan && ItemPlayer.Position == ItemPlayer.NaturalDuration.TimeSpan)
                 {
                     sliderPosition.Value = 0;
                     ItemPlayer.Stop();
@@ -249,8 +249,8 @@ namespace PrisaZo
 
         private void SliderVolume_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            // Writes the slider's 1 to 100 value directly into Volume, whose range is 0 to 1.
-            ItemPlayer.Volume = e.NewValue;
+            // Scales the slider's 1 to 100 value into Volume, whose range is 0 to 1.
+            ItemPlayer.Volume = e.NewValue / 100;
         }
         /// <summary>
         /// While the mouse is down (and only while the mouse is down), the ItemPlayer Position slider 
@@ -277,9 +277,10 @@ namespace PrisaZo
             IsSliderLocked = false;
             // Converts the 0 to 1 slider fraction back to seconds, e.g. 0.5 of a 200 s track seeks
             // to 100 s.
-            ItemPlayer.Position =
-                TimeSpan.FromSeconds(sliderPosition.Value *
-                ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
+            if (ItemPlayer.NaturalDuration.HasTimeSpan)
+                ItemPlayer.Position =
+                    TimeSpan.FromSeconds(sliderPosition.Value *
+                    ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
         }
 
         /// <summary>
@@ -301,9 +302,10 @@ namespace PrisaZo
 
                 // Play resumes from the seek bar position, so a seek made while paused takes
                 // effect here.
-                ItemPlayer.Position =
-                TimeSpan.FromSeconds(sliderPosition.Value *
-                ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
+                if (ItemPlayer.NaturalDuration.HasTimeSpan)
+                    ItemPlayer.Position =
+                        TimeSpan.FromSeconds(sliderPosition.Value *
+                        ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds);
 
                 ItemPlayer.Play();
             }
@@ -348,26 +350,26 @@ namespace PrisaZo
         /// <param name="e">Event arguments.</param>
         private void ItemPlayer_MediaOpened(object sender, RoutedEventArgs e)
         {
-            // Seconds, minutes and hours are split by hand; "00" formatting rounds, so 59.6
-            // seconds shows as "60".
+            // Seconds, minutes and hours are split by hand; the seconds' fraction is dropped, so
+            // 59.6 seconds shows as "59".
             double TotalSeconds = ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds;
             double Minutes = 0;
             double hours = 0;
 
-            // Splits only above 60, so exactly 60 seconds shows as 00:00:60 and exactly 60 minutes
-            // as 00:60:xx.
-            if (TotalSeconds > 60)
+            // Splits from 60 up, so exactly 60 seconds shows as 00:01:00 and exactly 60 minutes
+            // as 01:00:xx.
+            if (TotalSeconds >= 60)
             {
                 Minutes = Math.Floor(TotalSeconds / 60);
                 TotalSeconds = TotalSeconds % 60;
             }
 
-            if (Minutes > 60)
+            if (Minutes >= 60)
             {
                 hours = Math.Floor(Minutes / 60);
                 Minutes = Minutes % 60;
             }
-            FullTime.Text = hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + TotalSeconds.ToString("00");
+            FullTime.Text = hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + Math.Floor(TotalSeconds).ToString("00");
         }
 
         /// <summary>
@@ -377,6 +379,8 @@ namespace PrisaZo
         /// <param name="e">Event arguments.</param>
         void ButtonNext_Click(object sender, RoutedEventArgs e)
         {
+            if (!ItemPlayer.NaturalDuration.HasTimeSpan)
+                return;
             //If Last x Seconds, Set to Player Position end in Video.
             if (ItemPlayer.Position < TimeSpan.FromSeconds(ItemPlayer.NaturalDuration.TimeSpan.TotalSeconds - 10))
             {

@@ -84,6 +84,7 @@ namespace System.Windows.Controls
             position = TimeSpan.Zero;
             NaturalDuration = Duration.Automatic;
             if (source.OriginalString.Length == 0) return;
+            SetState(MediaElementState.Opening);
             string path = Plugin.Resolve(source);
             if (path == null)
             {
