@@ -35,7 +35,14 @@ public class AppTests
 
     [Theory]
     [InlineData(typeof(SilverlightApplicationCustomMediaPlayer.App), "001_SilverlightApplicationCustomMedi")]
+    [InlineData(typeof(SilverlightApplicationImageFlip.App), "002_SilverlightApplicationImageFlip")]
+    [InlineData(typeof(SilverlightApplicationImageFlick.App), "003_SilverlightApplicationImageFlick")]
     [InlineData(typeof(SilverlightApplicationWaterEffect.App), "004_SilverlightApplicationWaterEffec")]
+    [InlineData(typeof(SilverlightApplicationImageSponge.App), "005_SilverlightApplicationImageSpong")]
+    [InlineData(typeof(SilverlightApplicationImageExplodent.App), "006_SilverlightApplicationImageExplo")]
+    [InlineData(typeof(AddSilverlightControlsToGrid.App), "007_AddSilverlightControlsToGrid")]
+    [InlineData(typeof(PrisaZo.App), "008_PrisaZo")]
+    [InlineData(typeof(SilverlightApplicationImageElastic.App), "009_SilverlightApplicationImageElast")]
     [InlineData(typeof(SilverlightApplicationRandomPolygon.App), "010_SilverlightApplicationRandomPoly")]
     [InlineData(typeof(SilverlightApplicationTextEffect.App), "011_SilverlightApplicationTextEffect")]
     public void ErrorReportDoublesBackslashesAndEscapesQuotesAndEveryLineBreak(Type app, string folder)
@@ -44,20 +51,5 @@ public class AppTests
 
         Assert.StartsWith("page script: throw new Error(\"Unhandled Error in Silverlight 2 Application a 'b' c\\\\d\\ne\\nf   at ", report);
         Assert.EndsWith("\");", report);
-    }
-
-    [Theory]
-    [InlineData(typeof(SilverlightApplicationImageFlip.App), "002_SilverlightApplicationImageFlip")]
-    [InlineData(typeof(SilverlightApplicationImageFlick.App), "003_SilverlightApplicationImageFlick")]
-    [InlineData(typeof(SilverlightApplicationImageSponge.App), "005_SilverlightApplicationImageSpong")]
-    [InlineData(typeof(SilverlightApplicationImageExplodent.App), "006_SilverlightApplicationImageExplo")]
-    [InlineData(typeof(AddSilverlightControlsToGrid.App), "007_AddSilverlightControlsToGrid")]
-    [InlineData(typeof(PrisaZo.App), "008_PrisaZo")]
-    [InlineData(typeof(SilverlightApplicationImageElastic.App), "009_SilverlightApplicationImageElast")]
-    public void ErrorReportEscapesQuotesAndCarriageReturnLineFeedsOnly(Type app, string folder)
-    {
-        string report = ReportAfterFault(app, folder);
-
-        Assert.StartsWith("page script: throw new Error(\"Unhandled Error in Silverlight 2 Application a 'b' c\\d\\ne", report);
     }
 }

@@ -47,7 +47,7 @@ namespace SilverlightApplicationImageFlip
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
                 // Double quotes become apostrophes and CRLF becomes a literal \n, so the text
                 // stays inside the double-quoted script string passed to Eval.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", "\\n");
+                errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n");
 
 
                 HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight 2 Application " + errorMsg + "\");");

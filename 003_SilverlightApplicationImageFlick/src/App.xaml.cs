@@ -52,7 +52,7 @@ namespace SilverlightApplicationImageFlick
         string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
         // Double quotes become single quotes and CRLF becomes a \n escape, so the text stays
         // inside the one-line JavaScript string literal below.
-        errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", "\\n");
+        errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n");
 
         System.Windows.Browser.HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight 2 Application " + errorMsg + "\");");
       }

@@ -51,7 +51,7 @@ namespace AddSilverlightControlsToGrid
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
                 // Double quotes and CRLF pairs would end or break the JavaScript string literal
                 // built below.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", @"\n").Replace("\n", @"\n").Replace("\r", @"\n");
 
                 // Any failure while reaching the page is swallowed so error reporting cannot raise
                 // a new error.

@@ -99,7 +99,7 @@ namespace PrisaZo
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
                 // Quotes and line breaks are escaped so the message forms one valid script string
                 // literal.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                errorMsg = errorMsg.Replace("\\", "\\\\").Replace('"', '\'').Replace("\r\n", @"\n").Replace("\n", @"\n").Replace("\r", @"\n");
                 // A failure here, such as no access to the page's script, is swallowed by the
                 // empty catch.
                 HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight 2 Application " + errorMsg + "\");");
