@@ -77,6 +77,7 @@ namespace SilverlightApplicationRandomPolygon
        /// </summary>
        private void WaitTimer_Tick(Object sender, EventArgs e)
         {
+            waitTime.Stop();
             ClearAllePolygon();
             StartAddingePolygon();
         }
