@@ -20,10 +20,10 @@ namespace SilverlightApplicationRandomPolygon
        /// </summary>
        private int totalPolygonToDisplay = 50;
         /// <summary>
-        /// minScale and maxScale bound the fill alpha byte, so the alpha falls between 0 and 127.
+        /// minAlpha and maxAlpha bound the fill alpha byte, so the alpha falls between 0 and 127.
         /// </summary>
-        private double minScale = 0;
-        private double maxScale = 128;
+        private double minAlpha = 0;
+        private double maxAlpha = 128;
         private double minCorner = 3;
         private double maxCorner = 10;
         private double minRadius = 20;
@@ -32,9 +32,9 @@ namespace SilverlightApplicationRandomPolygon
         /// Milliseconds a finished batch stays on screen before it is cleared.
         /// </summary>
         private int waitPeriod = 6000;
-        private DispatcherTimer waitTime;
+        private DispatcherTimer waitTimer;
         private List<PolygonImage> polygonList = new List<PolygonImage>();
-        private bool isAddePolygon = false;
+        private bool isAddingPolygon = false;
         private int polygonAddedCounter = 0;
         static int framePerSecond = 24;
         // for rendering frames per second
@@ -50,8 +50,8 @@ namespace SilverlightApplicationRandomPolygon
 
             for (int i = 0; i < totalPolygonToDisplay; i++)
             {
-                PolygonImage newPerson = new PolygonImage();
-                polygonList.Add(newPerson);
+                PolygonImage polygonImage = new PolygonImage();
+                polygonList.Add(polygonImage);
             }
             // Setup the DispatcherTimer for framesPerSecond
             dispatcherTimer = new DispatcherTimer();
@@ -63,12 +63,12 @@ namespace SilverlightApplicationRandomPolygon
            
             // Create the timer and attach an event handler
 
-            waitTime = new DispatcherTimer();
-            waitTime.Interval = new TimeSpan(0, 0, 0, 0, waitPeriod);
-            waitTime.Tick += new EventHandler(WaitTimer_Tick);
+            waitTimer = new DispatcherTimer();
+            waitTimer.Interval = new TimeSpan(0, 0, 0, 0, waitPeriod);
+            waitTimer.Tick += new EventHandler(WaitTimer_Tick);
 
             // Start adding polygon
-            StartAddingePolygon();
+            StartAddingPolygon();
         }
 
        /// <summary>
@@ -77,9 +77,9 @@ namespace SilverlightApplicationRandomPolygon
        /// </summary>
        private void WaitTimer_Tick(Object sender, EventArgs e)
         {
-            waitTime.Stop();
-            ClearAllePolygon();
-            StartAddingePolygon();
+            waitTimer.Stop();
+            ClearAllPolygons();
+            StartAddingPolygon();
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace SilverlightApplicationRandomPolygon
         /// </summary>
         private void DispatcherTimer_Tick(Object sender, EventArgs e)
         {
-            if (isAddePolygon)
+            if (isAddingPolygon)
             {
                 if (polygonAddedCounter < totalPolygonToDisplay)
                 {
@@ -98,8 +98,8 @@ namespace SilverlightApplicationRandomPolygon
                     // position and colour come from one sequence.
                     Random ran = new Random(seed);
                     //  parameters
-                    // scale
-                    byte scale = (byte)(minScale + (maxScale - minScale) * ran.NextDouble());
+                    // alpha
+                    byte alpha = (byte)(minAlpha + (maxAlpha - minAlpha) * ran.NextDouble());
                     // Number of Corner
                     int corner = (int)(minCorner + Math.Round(maxCorner - minCorner) * ran.NextDouble());
                     // Radius
@@ -117,10 +117,10 @@ namespace SilverlightApplicationRandomPolygon
                     // Pooled instances are reused in order, so each batch redraws the same Polygon
                     // objects.
                     PolygonImage polygonImage = polygonList[polygonAddedCounter];
-                    polygonImage.DrawPolygon(corner, radius, Color.FromArgb(scale,r, g, b));
+                    polygonImage.DrawPolygon(corner, radius, Color.FromArgb(alpha,r, g, b));
                     polygonImage.Polygon.SetValue(Canvas.LeftProperty, left);
                     polygonImage.Polygon.SetValue(Canvas.TopProperty, top);
-                    polygonImage.Polygon.Fill = new SolidColorBrush(Color.FromArgb(scale, r, g, b));
+                    polygonImage.Polygon.Fill = new SolidColorBrush(Color.FromArgb(alpha, r, g, b));
                     // Guards against adding the same element twice, which the panel would reject.
                     if (!this.LayoutRoot.Children.Contains(polygonImage.Polygon))
                         this.LayoutRoot.Children.Add(polygonImage.Polygon);
@@ -131,8 +131,8 @@ namespace SilverlightApplicationRandomPolygon
                 {
                     // Clearing this flag makes later ticks do nothing until WaitTimer_Tick starts
                     // a new batch.
-                    isAddePolygon = false;
-                    waitTime.Start();
+                    isAddingPolygon = false;
+                    waitTimer.Start();
                 }
             }
         }
@@ -142,15 +142,15 @@ namespace SilverlightApplicationRandomPolygon
         /// Resets the pool index before re-enabling additions so the next batch starts at the first
         /// polygon.
         /// </summary>
-        private void StartAddingePolygon()
+        private void StartAddingPolygon()
         {
             polygonAddedCounter = 0;
-            isAddePolygon = true;
+            isAddingPolygon = true;
         }
         /// <summary>
         /// Only removes polygons from the canvas; the pool keeps them for the next batch.
         /// </summary>
-        private void ClearAllePolygon()
+        private void ClearAllPolygons()
         {
             for (int i = 0; i < totalPolygonToDisplay; i++)
             {
