@@ -10,7 +10,7 @@ namespace SilverlightApplicationImageFlip
     public partial class Page : UserControl
     {
         private string[] IMAGES = new string[] { "images/image1.jpg", "images/image2.jpg", "images/image3.jpg" };
-        private ImageAnimator _fontAnimator = new ImageAnimator();
+        private ImageAnimator _frontAnimator = new ImageAnimator();
         private ImageAnimator _backAnimator = new ImageAnimator();
         private int _counter = 0;
         private static int VIEW_SECOND = 6;
@@ -21,7 +21,7 @@ namespace SilverlightApplicationImageFlip
             InitializeComponent();
             // Added before the front animator, so the front animator's tiles draw on top of it.
             LayoutRoot.Children.Add(_backAnimator);
-            LayoutRoot.Children.Add(_fontAnimator);
+            LayoutRoot.Children.Add(_frontAnimator);
             _backAnimator.ShowImage(IMAGES[_counter], false);
             Start();
         }
@@ -37,8 +37,8 @@ namespace SilverlightApplicationImageFlip
             // _counter wraps 0, 1, 2, 0.
             _backAnimator.ShowImage(IMAGES[_counter], true);
             _counter = (_counter + 1) % IMAGES.Length;
-            _fontAnimator.ShowImage(IMAGES[_counter], true);
-            _fontAnimator.Play(true);
+            _frontAnimator.ShowImage(IMAGES[_counter], true);
+            _frontAnimator.Play(true);
             _backAnimator.Play(false);
         }
 

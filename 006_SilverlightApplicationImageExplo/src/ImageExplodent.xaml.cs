@@ -17,7 +17,7 @@ namespace SilverlightApplicationImageExplodent
           "images/image5.jpg",
         };
 
-        private ImageAnimator fontAnimator = new ImageAnimator();
+        private ImageAnimator frontAnimator = new ImageAnimator();
         private ImageAnimator backAnimator = new ImageAnimator();
 
         private int counter = 0;
@@ -33,10 +33,10 @@ namespace SilverlightApplicationImageExplodent
             dispatcherTimer.Tick += new EventHandler(DispatcherTimer_Tick);
             dispatcherTimer.Start();
 
-            // Adding order sets stacking: fontAnimator goes in last, so its tiles draw over
+            // Adding order sets stacking: frontAnimator goes in last, so its tiles draw over
             // backAnimator's picture.
             LayoutRoot.Children.Add(backAnimator);
-            LayoutRoot.Children.Add(fontAnimator);
+            LayoutRoot.Children.Add(frontAnimator);
 
             // Until the first tick, the first picture shows whole underneath.
             backAnimator.ShowImage(images[counter], false);
@@ -46,14 +46,14 @@ namespace SilverlightApplicationImageExplodent
         private void DispatcherTimer_Tick(object sender, EventArgs e)
         {
             // The picture shown until now breaks into tiles on top before counter advances.
-            fontAnimator.ShowImage(images[counter], true);
+            frontAnimator.ShowImage(images[counter], true);
 
             // Wraps after the last picture: with five images, index 4 goes back to 0.
             counter = ++counter % images.Length;
 
             backAnimator.ShowImage(images[counter], false);
 
-            fontAnimator.Play();
+            frontAnimator.Play();
         }
     }
 }
