@@ -77,9 +77,9 @@ namespace SilverlightApplicationImageExplodent
                 // Only a whole picture stops movement; breaking apart leaves isPlay as it was.
                 isPlay = false;
 
-                Image imageSource = new Image();
-                imageSource.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(url, UriKind.Relative));
-                Children.Add(imageSource);
+                Image image = new Image();
+                image.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(url, UriKind.Relative));
+                Children.Add(image);
 
             }
 

@@ -20,19 +20,19 @@ namespace SilverlightApplicationImageExplodent
 
         public ImageCavas(string url, double offsetX, double offsetY, double gridWidth, double gridHeight)
         {
-            Image imageSource = new Image();
-            imageSource.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(url, UriKind.Relative));
-            var rectangelGeometry = new System.Windows.Media.RectangleGeometry();
+            Image image = new Image();
+            image.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(url, UriKind.Relative));
+            var rectangleGeometry = new System.Windows.Media.RectangleGeometry();
             // The clip is in the image's own coordinates, so it keeps the cell at offsetX,
             // offsetY.
-            rectangelGeometry.Rect = new Rect(offsetX, offsetY, gridWidth, gridHeight);
-            imageSource.Clip = rectangelGeometry;
+            rectangleGeometry.Rect = new Rect(offsetX, offsetY, gridWidth, gridHeight);
+            image.Clip = rectangleGeometry;
             // Shifting by the negative offset puts that cell at the tile's top-left; e.g. offset
             // 110,80 draws at 0,0.
-            imageSource.SetValue(Canvas.LeftProperty, -offsetX);
-            imageSource.SetValue(Canvas.TopProperty, -offsetY);
+            image.SetValue(Canvas.LeftProperty, -offsetX);
+            image.SetValue(Canvas.TopProperty, -offsetY);
 
-            Children.Add(imageSource);
+            Children.Add(image);
         }
         /// <summary>
         /// X and Y read and write Canvas.Left and Canvas.Top, the tile's position in its parent
