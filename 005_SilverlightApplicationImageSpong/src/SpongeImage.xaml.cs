@@ -45,7 +45,7 @@ namespace SilverlightApplicationImageSponge
 
             breakImage(IMAGE);
 
-            this.MouseLeftButtonDown += new MouseButtonEventHandler(SpongeImage_MouseMove);
+            this.MouseLeftButtonDown += new MouseButtonEventHandler(ImageSponge_MouseLeftButtonDown);
 
             _timer = new System.Windows.Threading.DispatcherTimer();
             // 1000 / 24 is 41 ms by integer division, about 24 ticks per second.
@@ -87,7 +87,7 @@ namespace SilverlightApplicationImageSponge
             }
         }
 
-        void SpongeImage_MouseMove(object sender, MouseEventArgs e)
+        void ImageSponge_MouseLeftButtonDown(object sender, MouseEventArgs e)
         {
             int ticks = (int)DateTime.Now.Ticks;
             for (int i = 0; i < _gridImages.Count; i++)

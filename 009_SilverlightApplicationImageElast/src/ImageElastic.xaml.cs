@@ -50,7 +50,7 @@ namespace SilverlightApplicationImageElastic
 
 			// Handlers sit on the whole control so dragging continues when the pointer outruns the
 			// small handle.
-			this.MouseMove += new MouseEventHandler(ResilienceRectangle_MouseMove);
+			this.MouseMove += new MouseEventHandler(ImageElastic_MouseMove);
             // Releasing anywhere over the control ends the drag, not only over a handle.
             this.MouseLeftButtonUp += new MouseButtonEventHandler(ellipse_MouseLeftButtonUp);
         }
@@ -111,7 +111,7 @@ namespace SilverlightApplicationImageElastic
 			 _selectedEllipse = null;
 		}
 
-		private void ResilienceRectangle_MouseMove(object sender, MouseEventArgs e)
+		private void ImageElastic_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (_selectedEllipse != null)
 			{
