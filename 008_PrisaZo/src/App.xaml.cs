@@ -35,7 +35,7 @@ namespace PrisaZo
                 string fileType = "Video";
                 string imageFile = "";
                 bool isEffect = false;
-                int efftectType = 0;
+                int effectType = 0;
                 // With no init params the page gets an empty path and type "Video", so no picture
                 // is shown.
                 if (e.InitParams.Count > 0)
@@ -53,10 +53,10 @@ namespace PrisaZo
                     // Convert throws FormatException on text such as "yes" or "1.5", which also
                     // leads to the default Page.
                     isEffect = Convert.ToBoolean(e.InitParams["IsEffect"]);
-                    efftectType = Convert.ToInt32(e.InitParams["EffectType"]);
+                    effectType = Convert.ToInt32(e.InitParams["EffectType"]);
                 }
 
-                this.RootVisual = new Page(filePath, fileTitle, fileType, imageFile, isEffect, efftectType);
+                this.RootVisual = new Page(filePath, fileTitle, fileType, imageFile, isEffect, effectType);
 
             }
             catch (Exception ex)

@@ -43,7 +43,7 @@ namespace PrisaZo
         string fileType = "Music";
         string imageFile = "silverlight/";
         bool isEffect = false;
-        int efftectType = 0;
+        int effectType = 0;
         #endregion
 
         #region Event handlers
@@ -55,8 +55,8 @@ namespace PrisaZo
         /// <param name="fileType">Media type, "Video" or another type.</param>
         /// <param name="imageFile">Folder of the pictures shown for audio.</param>
         /// <param name="isEffect">Effect flag.</param>
-        /// <param name="efftectType">Effect type.</param>
-        public Page(string fileName, string fileTitle, string fileType, string imageFile, bool isEffect, int efftectType)
+        /// <param name="effectType">Effect type.</param>
+        public Page(string fileName, string fileTitle, string fileType, string imageFile, bool isEffect, int effectType)
         {
             
             // Must run before any named control is touched; sliderVolume, ItemPlayer and Title are
@@ -85,7 +85,7 @@ namespace PrisaZo
             this.fileType = fileType;
             this.filePath = fileName;
             this.isEffect = isEffect;
-            this.efftectType = efftectType;
+            this.effectType = effectType;
 
             // RelativeOrAbsolute accepts both a bare file name next to the package and a full
             // address from the host page.
