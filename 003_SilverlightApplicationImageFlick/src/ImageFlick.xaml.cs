@@ -111,8 +111,8 @@ namespace SilverlightApplicationImageFlick
       coverImage.Height = gridHeight * 2 - thicknessBorder;
       coverImage.Opacity = 0;
       // For example, pos 4 gives posHor 1, so Left = 183 + 2 = 185.
-      coverImage.SetValue(Canvas.LeftProperty, (double)posHor * gridWidth + thicknessBorder);
-      coverImage.SetValue(Canvas.TopProperty, (double)posVer * gridHeight + thicknessBorder);
+      coverImage.SetValue(Canvas.LeftProperty, posHor * gridWidth + thicknessBorder);
+      coverImage.SetValue(Canvas.TopProperty, posVer * gridHeight + thicknessBorder);
       counter = 0;
     }
 

@@ -47,7 +47,6 @@ namespace SilverlightApplicationWaterEffect
         void CompositionTarget_Rendering(object sender, EventArgs e)
         {
             double spring = this.springMovement;
-            double scale = 1;
             for (int i = 0; i < images.Length; i++)
             {
                 Image image = images[i];
@@ -67,7 +66,6 @@ namespace SilverlightApplicationWaterEffect
                 clip.Center = center;
                 image.Clip = clip;
                 spring = spring * this.springDrag;
-                scale += this.layerScale;
             }
 
         }

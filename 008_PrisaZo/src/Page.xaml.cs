@@ -143,7 +143,7 @@ namespace PrisaZo
             else
             {
                 //Hide image advanture
-                this.RCV.Visibility = Visibility.Collapsed; ;
+                this.RCV.Visibility = Visibility.Collapsed;
             }
         }
 
@@ -154,8 +154,7 @@ namespace PrisaZo
         {
             Random rd = new Random();
             // The upper bound of Next is exclusive, so this yields 1 to 9 and never 10.
-            int x = rd.Next(1, 10);
-            return x;
+            return rd.Next(1, 10);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace SilverlightApplicationImageElastic
             InitializeComponent();
 
             // The shape is created in code because its XAML holds only an empty canvas.
-            ImageElastic instance = new ImageElastic(); LayoutRoot.Children.Add(instance);
+            LayoutRoot.Children.Add(new ImageElastic());
         }
     }
 }

@@ -98,13 +98,13 @@ namespace SilverlightApplicationTextEffect
             // 3.0": 15*12 + 14*14 = 376, so startLeft = (400 - 376) / 2 = 12 and each letter sits
             // 26 further right. A 27-letter name gives 688 and a negative startLeft of -144.
             double totalTextWidth = textCount * textWidth + (textCount - 1) * textSpace;
-            double startLeft = ((Double)this.Width - totalTextWidth) / 2.0;
+            double startLeft = (this.Width - totalTextWidth) / 2.0;
 
             TextEffect textObj = new TextEffect(text.Substring(index, 1));
             textObj.SetValue(Canvas.LeftProperty, startLeft + (textWidth + textSpace) * index);
             // Each TextEffect centres its glyph on its own origin, so this point becomes the
             // letter's centre.
-            textObj.SetValue(Canvas.TopProperty, (Double)this.Height / 2.0);
+            textObj.SetValue(Canvas.TopProperty, this.Height / 2.0);
             textObj.Start();
             Cover.Children.Add(textObj);
         }

@@ -16,10 +16,9 @@ public partial class login : System.Web.UI.Page
 		// Set on a cross-page post from another page's sign-in box.
 		if (PreviousPage != null)
 		{
-			var previousPage = PreviousPage;
 			// Walks that page's control tree by ID. A renamed or missing control makes FindControl
 			// return null and throws here.
-			var hotlogin1 = previousPage.FindControl("homeleftmenu1").FindControl("hotlogin1");
+			var hotlogin1 = PreviousPage.FindControl("homeleftmenu1").FindControl("hotlogin1");
 			var UserName = (TextBox)hotlogin1.FindControl("UserName");
 			var Password = (TextBox)hotlogin1.FindControl("Password");
 			// "0" is the account type that myaccount.aspx accepts.
