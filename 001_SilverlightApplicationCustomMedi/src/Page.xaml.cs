@@ -72,9 +72,7 @@ namespace SilverlightApplicationCustomMediaPlayer
             if (ButtonSpeaker.Content.ToString() == "On")
             {
                 ButtonSpeaker.Content = "Off";
-                // The value read from the slider is overwritten at once by the player volume; the
-                // player volume is what unmuting restores.
-                volumeValue = sliderVolume.Value;
+                // The player volume is what unmuting restores.
                 volumeValue = ItemPlayer.Volume;
                 ItemPlayer.IsMuted = true;
             }
