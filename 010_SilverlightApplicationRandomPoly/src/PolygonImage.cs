@@ -14,7 +14,7 @@ namespace SilverlightApplicationRandomPolygon
         private Storyboard storyBoard;
         private double springnessSpeed = 0.2;
         private double bounceSpeed = 0.8;
-        private double limitTime = 0.005;
+        private double limitStep = 0.005;
         private double springnessTemp = 0;
 
 
@@ -39,7 +39,7 @@ namespace SilverlightApplicationRandomPolygon
             // overshoots 1 and then settles.
             springnessTemp = springnessTemp * bounceSpeed + (1 - scaleTransform.ScaleX) * springnessSpeed;
             // Stops once the step is below 0.005 and snaps the scale to exactly 1.
-            if (Math.Abs(springnessTemp) < limitTime)
+            if (Math.Abs(springnessTemp) < limitStep)
             {
                 scaleTransform.ScaleX = 1;
                 scaleTransform.ScaleY = 1;
